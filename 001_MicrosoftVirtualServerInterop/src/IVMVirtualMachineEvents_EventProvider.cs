@@ -372,6 +372,33 @@ namespace Microsoft.VirtualServer.Interop
         }
 
         /// <summary>
+        ///    Unadvises every sink still advised and releases the connection point.
+        /// </summary>
+        ~IVMVirtualMachineEvents_EventProvider()
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int index = 0; index < count; index++)
+                    {
+                        IVMVirtualMachineEvents_SinkHelper eventSink = (IVMVirtualMachineEvents_SinkHelper)m_aEventSinkHelpers[index];
+                        m_ConnectionPoint.Unadvise(eventSink.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+
+        /// <summary>
         ///    Disposes the connection point container object.
         /// </summary>
         public void Dispose()

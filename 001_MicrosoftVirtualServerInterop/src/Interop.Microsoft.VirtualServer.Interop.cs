@@ -197,6 +197,36 @@ namespace Microsoft.VirtualServer.Interop
             }
         }
 
+        /// <summary>
+        /// Unadvises every sink still advised and releases the connection point, whether the
+        /// garbage collector or Dispose runs it.
+        /// </summary>
+        ~IVMDVDDriveEvents_EventProvider()
+        {
+            lock (this)
+            {
+                if (null != m_ConnectionPoint)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    int index = 0;
+                    if (index < count)
+                    {
+                        do
+                        {
+                            IVMDVDDriveEvents_SinkHelper sinkHelper = (IVMDVDDriveEvents_SinkHelper)m_aEventSinkHelpers[index];
+                            m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            index++;
+                        }
+                        while (index < count);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            return;
+        }
+
         public IVMDVDDriveEvents_EventProvider(object container)
         {
             // The container must be a COM object that implements the connection point container
@@ -365,6 +395,36 @@ namespace Microsoft.VirtualServer.Interop
                 }
                 return;
             }
+        }
+
+        /// <summary>
+        /// Unadvises every sink still advised and releases the connection point, whether the
+        /// garbage collector or Dispose runs it.
+        /// </summary>
+        ~IVMFloppyDriveEvents_EventProvider()
+        {
+            lock (this)
+            {
+                if (null != m_ConnectionPoint)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    int index = 0;
+                    if (index < count)
+                    {
+                        do
+                        {
+                            IVMFloppyDriveEvents_SinkHelper sinkHelper = (IVMFloppyDriveEvents_SinkHelper)m_aEventSinkHelpers[index];
+                            m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            index++;
+                        }
+                        while (index < count);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            return;
         }
 
         public IVMFloppyDriveEvents_EventProvider(object container)
@@ -657,6 +717,36 @@ namespace Microsoft.VirtualServer.Interop
                 }
                 return;
             }
+        }
+
+        /// <summary>
+        /// Unadvises every sink still advised and releases the connection point, whether the
+        /// garbage collector or Dispose runs it.
+        /// </summary>
+        ~IVMVirtualServerEvents_EventProvider()
+        {
+            lock (this)
+            {
+                if (null != m_ConnectionPoint)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    int index = 0;
+                    if (index < count)
+                    {
+                        do
+                        {
+                            IVMVirtualServerEvents_SinkHelper sinkHelper = (IVMVirtualServerEvents_SinkHelper)m_aEventSinkHelpers[index];
+                            m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            index++;
+                        }
+                        while (index < count);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            return;
         }
 
         public IVMVirtualServerEvents_EventProvider(object container)

@@ -73,11 +73,11 @@ namespace Microsoft.VirtualServer.Interop
         /// goes through FetchScriptByEvent with the same type.
         /// </summary>
         [DispId(0x60020037), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void AttachScriptToEvent([ComAliasName("Microsoft.VirtualServer.Interop.VMEventType"), In] VMEventType inEventType, [In, MarshalAs(UnmanagedType.BStr)] string inCommandLine);
+        public virtual extern void AttachScriptToEvent([ComAliasName("Microsoft.VirtualServer.Interop.VMEventType"), In] VMVirtualMachineEvents inEventType, [In, MarshalAs(UnmanagedType.BStr)] string inCommandLine);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020038)]
-        public virtual extern void RemoveScriptFromEvent([ComAliasName("Microsoft.VirtualServer.Interop.VMEventType"), In] VMEventType inEventType);
+        public virtual extern void RemoveScriptFromEvent([ComAliasName("Microsoft.VirtualServer.Interop.VMEventType"), In] VMVirtualMachineEvents inEventType);
         [return: MarshalAs(UnmanagedType.BStr)][MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020039)]
-        public virtual extern string FetchScriptByEvent([ComAliasName("Microsoft.VirtualServer.Interop.VMEventType"), In] VMEventType inEventType);
+        public virtual extern string FetchScriptByEvent([ComAliasName("Microsoft.VirtualServer.Interop.VMEventType"), In] VMVirtualMachineEvents inEventType);
         /// <summary>
         /// Both values cross as BSTRs. The password therefore sits in managed and unmanaged string
         /// memory for the duration of the call.
@@ -104,5 +104,33 @@ namespace Microsoft.VirtualServer.Interop
         public virtual extern void SetActivationValue([In, MarshalAs(UnmanagedType.BStr)] string activationKey, [MarshalAs(UnmanagedType.Struct), In] object activationValue);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x6002004e)]
         public virtual extern void RemoveActivationValue([In, MarshalAs(UnmanagedType.BStr)] string activationKey);
+        /// <summary>
+        /// The events of IVMVirtualMachineEvents_Event. The runtime routes them to the event
+        /// provider named by that interface's ComEventInterface attribute.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnConfigurationChanged(IVMVirtualMachineEvents_OnConfigurationChangedEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnConfigurationChanged(IVMVirtualMachineEvents_OnConfigurationChangedEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnHeartbeatStopped(IVMVirtualMachineEvents_OnHeartbeatStoppedEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnHeartbeatStopped(IVMVirtualMachineEvents_OnHeartbeatStoppedEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnTripleFault(IVMVirtualMachineEvents_OnTripleFaultEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnTripleFault(IVMVirtualMachineEvents_OnTripleFaultEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnReset(IVMVirtualMachineEvents_OnResetEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnReset(IVMVirtualMachineEvents_OnResetEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnRequestShutdown(IVMVirtualMachineEvents_OnRequestShutdownEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnRequestShutdown(IVMVirtualMachineEvents_OnRequestShutdownEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnStateChange(IVMVirtualMachineEvents_OnStateChangeEventHandler h);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnStateChange(IVMVirtualMachineEvents_OnStateChangeEventHandler h);
     }
 }
