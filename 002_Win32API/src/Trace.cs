@@ -13,9 +13,9 @@ namespace Win32.API
 		/// </summary>
 		/// <param name="msg1">	message text string</param>
 		public override void Log(string msg1){
-			IntPtr ip1 = Marshal.StringToHGlobalAuto(msg1);
+			IntPtr ip1 = Marshal.StringToHGlobalUni(msg1);
 			unsafe{
-				// StringToHGlobalAuto allocates a null-terminated UTF-16 copy on Windows, so the
+				// StringToHGlobalUni allocates a null-terminated UTF-16 copy on every platform, so the
 				// pointer can go to the pointer overload without a length.
 				ushort* pUTF16_1 = (ushort*)ip1.ToPointer();
 				this.Log(pUTF16_1);
@@ -82,7 +82,7 @@ namespace Win32.API
 		/// </summary>
 		/// <param name="msg1">message text string</param>
 		public override void Log(string msg1){
-			IntPtr ip1 = Marshal.StringToHGlobalAuto(msg1);
+			IntPtr ip1 = Marshal.StringToHGlobalUni(msg1);
 			unsafe{
 				ushort* pUTF16_1 = (ushort*)ip1.ToPointer();
 				// The text is marshalled to a null-terminated UTF-16 buffer, which must stay alive
