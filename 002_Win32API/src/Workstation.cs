@@ -33,8 +33,6 @@ namespace Win32.API
 			this.osVer.major = (int)info.dwMajorVersion;
 			this.osVer.minor = (int)info.dwMinorVersion;
 			this.osVer.build = (int)info.dwBuildNumber;
-			this.osVer.type = Workstation.OSVersionType.OS_UNKNOWN;
-			this.osVer.cls = Workstation.OSVersionClass.OS_CLS_UNKNOWN;
 			if(info.dwPlatformId == VER_PLATFORM_WIN32s){
 				this.osVer.type = Workstation.OSVersionType.OS_WIN3X;
 			}

@@ -12,7 +12,7 @@ namespace VirtualServerStandIn
     /// </summary>
     internal sealed class EventSource
     {
-        const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200);
+        internal const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200);
         readonly Guid sourceInterface;
         readonly Dictionary<int, object> sinks = new Dictionary<int, object>();
         int lastCookie;
@@ -59,7 +59,6 @@ namespace VirtualServerStandIn
     internal static class ConnectionPoint
     {
         const int S_OK = 0, E_NOINTERFACE = unchecked((int)0x80004002), E_NOTIMPL = unchecked((int)0x80004001);
-        const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200);
         static readonly Guid IID_IUnknown = new Guid("00000000-0000-0000-C000-000000000046");
         static readonly Guid IID_IConnectionPoint = typeof(UCOMIConnectionPoint).GUID;
 
@@ -144,7 +143,7 @@ namespace VirtualServerStandIn
 
         static int Unadvise(IntPtr self, int cookie)
         {
-            return Source(self).Unadvise(cookie) ? S_OK : CONNECT_E_NOCONNECTION;
+            return Source(self).Unadvise(cookie) ? S_OK : EventSource.CONNECT_E_NOCONNECTION;
         }
 
         static int NotImplemented(IntPtr self, IntPtr result)
