@@ -146,6 +146,7 @@ namespace Tests
             var events = Provider<IVMVirtualMachineEvents_Event>(machine);
             int calls = 0;
             IVMVirtualMachineEvents_OnConfigurationChangedEventHandler handler = (key, value) => calls++;
+            events.remove_OnConfigurationChanged(handler);
             events.add_OnConfigurationChanged(handler);
             events.add_OnConfigurationChanged(handler);
             machine.SetConfigurationValue("k", 1);
@@ -154,6 +155,7 @@ namespace Tests
             events.remove_OnConfigurationChanged(handler);
             machine.SetConfigurationValue("k", 2);
             Assert.Equal(3, calls);
+            events.remove_OnConfigurationChanged(handler);
             events.remove_OnConfigurationChanged(handler);
             Assert.Null(ConnectionPoint(events));
             machine.SetConfigurationValue("k", 3);
@@ -173,6 +175,7 @@ namespace Tests
             var events = Provider<IVMDVDDriveEvents_Event>(dvd);
             int calls = 0;
             IVMDVDDriveEvents_OnMediaInsertEventHandler handler = path => calls++;
+            events.OnMediaInsert -= handler;
             events.OnMediaInsert += handler;
             events.OnMediaInsert += handler;
             dvd.AttachImage("a.iso");
@@ -181,6 +184,7 @@ namespace Tests
             events.OnMediaInsert -= handler;
             dvd.AttachImage("b.iso");
             Assert.Equal(3, calls);
+            events.OnMediaInsert -= handler;
             events.OnMediaInsert -= handler;
             Assert.Null(ConnectionPoint(events));
             dvd.AttachImage("c.iso");

@@ -15,6 +15,6 @@ namespace Microsoft.VirtualServer.Interop
         /// The caller allocates the output array; SizeConst fixes it at 0xc00 (3072) uint elements.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden), DispId(0x60020004)]
-        void _GenerateThumbnail([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=0xc00, SizeParamIndex=0)] uint[] thumbnailImage);
+        void _GenerateThumbnail([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=0xc00)] uint[] thumbnailImage);
     }
 }

@@ -79,8 +79,8 @@ namespace Microsoft.VirtualServer.Interop
             Monitor.Enter(this);
             try
             {
-                // If no handler was ever added, the list is still null and reading Count throws.
-                int count = m_aEventSinkHelpers.Count;
+                // If no handler was ever added, the list is still null and nothing is removed.
+                int count = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < count; index++)
                 {
                     IVMVirtualMachineEvents_SinkHelper eventSink = (IVMVirtualMachineEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -134,8 +134,8 @@ namespace Microsoft.VirtualServer.Interop
             Monitor.Enter(this);
             try
             {
-                // Throws if called before any handler was added, since the list is still null.
-                int count = m_aEventSinkHelpers.Count;
+                // Does nothing if called before any handler was added, since the list is still null.
+                int count = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < count; index++)
                 {
                     IVMVirtualMachineEvents_SinkHelper eventSink = (IVMVirtualMachineEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -184,8 +184,8 @@ namespace Microsoft.VirtualServer.Interop
             Monitor.Enter(this);
             try
             {
-                // The list is null until the first add, so calling this first throws.
-                int count = m_aEventSinkHelpers.Count;
+                // The list is null until the first add, so calling this first does nothing.
+                int count = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < count; index++)
                 {
                     IVMVirtualMachineEvents_SinkHelper eventSink = (IVMVirtualMachineEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -234,8 +234,8 @@ namespace Microsoft.VirtualServer.Interop
             Monitor.Enter(this);
             try
             {
-                // The list is null until the first add or after the last removal.
-                int count = m_aEventSinkHelpers.Count;
+                // The list is null until the first add or after the last removal, and counts as empty.
+                int count = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < count; index++)
                 {
                     IVMVirtualMachineEvents_SinkHelper eventSink = (IVMVirtualMachineEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -286,8 +286,8 @@ namespace Microsoft.VirtualServer.Interop
             Monitor.Enter(this);
             try
             {
-                // Throws when no handler was ever added, because the list is still null.
-                int count = m_aEventSinkHelpers.Count;
+                // Does nothing when no handler was ever added, because the list is still null.
+                int count = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < count; index++)
                 {
                     IVMVirtualMachineEvents_SinkHelper eventSink = (IVMVirtualMachineEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -336,8 +336,8 @@ namespace Microsoft.VirtualServer.Interop
             Monitor.Enter(this);
             try
             {
-                // The list is null until the first add, so a remove before it throws.
-                int count = m_aEventSinkHelpers.Count;
+                // The list is null until the first add, so a remove before it does nothing.
+                int count = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < count; index++)
                 {
                     IVMVirtualMachineEvents_SinkHelper eventSink = (IVMVirtualMachineEvents_SinkHelper)m_aEventSinkHelpers[index];

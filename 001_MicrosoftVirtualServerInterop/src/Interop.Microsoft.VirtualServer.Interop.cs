@@ -105,7 +105,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 lock (this)
                 {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (index < count)
                     {
@@ -166,7 +166,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 lock (this)
                 {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (index < count)
                     {
@@ -319,7 +319,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 lock (this)
                 {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (index < count)
                     {
@@ -369,7 +369,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 lock (this)
                 {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (index < count)
                     {
@@ -547,7 +547,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 lock (this)
                 {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (index < count)
                     {
@@ -598,7 +598,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 lock (this)
                 {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (index < count)
                     {
@@ -645,7 +645,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 lock (this)
                 {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (index < count)
                     {
@@ -692,7 +692,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 lock (this)
                 {
-                    int count = m_aEventSinkHelpers.Count;
+                    int count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
                     int index = 0;
                     if (index < count)
                     {
