@@ -83,7 +83,6 @@ namespace Win32.API
 				this.osRemote.state = (Workstation.OSConnectState)(*(int*)buffer);
 				NativeMethods.WTSFreeMemory(buffer);
 			}
-			this.m_remote = (this.osRemote.prot == Workstation.OSRemoteProtocol.OS_REMOTE_RDP);
 		}
 
 		/// <summary>
