@@ -58,14 +58,12 @@ namespace Microsoft.VirtualServer.Interop
 
         private void Init()
         {
-            UCOMIConnectionPoint tmp = null;
             // This IID selects the DVD drive events connection point on the container.
-            Guid g = new Guid(new byte[] { 0x6f, 0xf5, 0xfa, 0xdc, 0x69, 0x38, 0xe3, 0x46, 0x91, 0x4d, 0x71, 0xc0, 0x7, 0x2d, 0xd4, 0x60 });
+            Guid iid = typeof(IVMDVDDriveEvents).GUID;
             // FindConnectionPoint looks up the outgoing interface by this IID on the container
             // passed to the constructor. The returned point is the one every sink is advised on
             // and unadvised from.
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-            m_ConnectionPoint = (UCOMIConnectionPoint)tmp;
+            m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
             // The helper list is created together with the connection point, and the two are set
             // and cleared as a pair.
             m_aEventSinkHelpers = new ArrayList();
@@ -88,11 +86,9 @@ namespace Microsoft.VirtualServer.Interop
                     // when other handlers are already attached. Removing one handler therefore
                     // unhooks only that sink.
                     IVMDVDDriveEvents_SinkHelper helper = new IVMDVDDriveEvents_SinkHelper();
-                    int i = 0;
                     // Advise is called before the helper goes into the list. If Advise throws,
                     // nothing is recorded and the list stays consistent with the live connections.
-                    m_ConnectionPoint.Advise(helper, out i);
-                    helper.m_dwCookie = i;
+                    m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                     // Only this one delegate is set on the helper. The helper's other callbacks
                     // find their fields null and do nothing, so each sink reports a single event
                     // kind.
@@ -154,9 +150,7 @@ namespace Microsoft.VirtualServer.Interop
                 {
                     if (null == m_ConnectionPoint) Init();
                     IVMDVDDriveEvents_SinkHelper helper = new IVMDVDDriveEvents_SinkHelper();
-                    int i = 0;
-                    m_ConnectionPoint.Advise(helper, out i);
-                    helper.m_dwCookie = i;
+                    m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                     helper.m_OnMediaInsertDelegate = value;
                     m_aEventSinkHelpers.Add(helper);
                 }
@@ -290,11 +284,9 @@ namespace Microsoft.VirtualServer.Interop
 
         private void Init()
         {
-            UCOMIConnectionPoint tmp = null;
             // This IID selects the floppy drive events connection point on the container.
-            Guid g = new Guid(new byte[] { 0xf1, 0xca, 0x5e, 0xdb, 0x8b, 0xac, 0x18, 0x4b, 0x9a, 0x1e, 0xed, 0x8f, 0x55, 0xd, 0xfc, 0x6 });
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-            m_ConnectionPoint = (UCOMIConnectionPoint)tmp;
+            Guid iid = typeof(IVMFloppyDriveEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
             return;
         }
@@ -307,9 +299,7 @@ namespace Microsoft.VirtualServer.Interop
                 {
                     if (null == m_ConnectionPoint) Init();
                     IVMFloppyDriveEvents_SinkHelper helper = new IVMFloppyDriveEvents_SinkHelper();
-                    int i = 0;
-                    m_ConnectionPoint.Advise(helper, out i);
-                    helper.m_dwCookie = i;
+                    m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                     helper.m_OnMediaEjectDelegate = value;
                     m_aEventSinkHelpers.Add(helper);
                 }
@@ -357,9 +347,7 @@ namespace Microsoft.VirtualServer.Interop
                 {
                     if (null == m_ConnectionPoint) Init();
                     IVMFloppyDriveEvents_SinkHelper helper = new IVMFloppyDriveEvents_SinkHelper();
-                    int i = 0;
-                    m_ConnectionPoint.Advise(helper, out i);
-                    helper.m_dwCookie = i;
+                    m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                     helper.m_OnMediaInsertDelegate = value;
                     m_aEventSinkHelpers.Add(helper);
                 }
@@ -516,11 +504,9 @@ namespace Microsoft.VirtualServer.Interop
 
         private void Init()
         {
-            UCOMIConnectionPoint tmp = null;
             // This IID selects the virtual server events connection point on the container.
-            Guid g = new Guid(new byte[] { 0x33, 0xb1, 0x46, 0xdf, 0x4f, 0xf1, 0x68, 0x41, 0xbe, 0x23, 0x82, 0x97, 0x1d, 0x82, 0x6a, 0x1e });
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-            m_ConnectionPoint = (UCOMIConnectionPoint)tmp;
+            Guid iid = typeof(IVMVirtualServerEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
             return;
         }
@@ -535,9 +521,7 @@ namespace Microsoft.VirtualServer.Interop
                     // shared connection point.
                     if (null == m_ConnectionPoint) Init();
                     IVMVirtualServerEvents_SinkHelper helper = new IVMVirtualServerEvents_SinkHelper();
-                    int i = 0;
-                    m_ConnectionPoint.Advise(helper, out i);
-                    helper.m_dwCookie = i;
+                    m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                     helper.m_OnHeartbeatStoppedDelegate = value;
                     m_aEventSinkHelpers.Add(helper);
                 }
@@ -586,9 +570,7 @@ namespace Microsoft.VirtualServer.Interop
                 {
                     if (null == m_ConnectionPoint) Init();
                     IVMVirtualServerEvents_SinkHelper helper = new IVMVirtualServerEvents_SinkHelper();
-                    int i = 0;
-                    m_ConnectionPoint.Advise(helper, out i);
-                    helper.m_dwCookie = i;
+                    m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                     helper.m_OnEventLoggedDelegate = value;
                     m_aEventSinkHelpers.Add(helper);
                 }
@@ -633,9 +615,7 @@ namespace Microsoft.VirtualServer.Interop
                 {
                     if (null == m_ConnectionPoint) Init();
                     IVMVirtualServerEvents_SinkHelper helper = new IVMVirtualServerEvents_SinkHelper();
-                    int i = 0;
-                    m_ConnectionPoint.Advise(helper, out i);
-                    helper.m_dwCookie = i;
+                    m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                     helper.m_OnVMStateChangeDelegate = value;
                     m_aEventSinkHelpers.Add(helper);
                 }
@@ -680,9 +660,7 @@ namespace Microsoft.VirtualServer.Interop
                 {
                     if (null == m_ConnectionPoint) Init();
                     IVMVirtualServerEvents_SinkHelper helper = new IVMVirtualServerEvents_SinkHelper();
-                    int i = 0;
-                    m_ConnectionPoint.Advise(helper, out i);
-                    helper.m_dwCookie = i;
+                    m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                     helper.m_OnServiceEventDelegate = value;
                     m_aEventSinkHelpers.Add(helper);
                 }

@@ -29,14 +29,12 @@ namespace Microsoft.VirtualServer.Interop
         /// </summary>
         private void Init()
         {
-            UCOMIConnectionPoint tmp = null;
-            // The 16 bytes form the interface ID of the event interface whose connection point is
-            // requested from the container.
-            Guid tmpGUID = new Guid(new byte[16] { 0x60, 0xCA, 0x13, 0xD4, 0x86, 0x30, 0x57, 0x46, 0x83, 0xEA, 0x99, 0x69, 0x6B, 0x60, 0xED, 0x78 });
-                // FindConnectionPoint throws if the container does not offer this interface, so
-                // Init can fail before the sink list exists.
-                m_ConnectionPointContainer.FindConnectionPoint(ref tmpGUID, out tmp);
-                m_ConnectionPoint = (UCOMIConnectionPoint)tmp;
+            // The interface ID of the event interface whose connection point is requested from the
+            // container.
+            Guid iid = typeof(IVMVirtualMachineEvents).GUID;
+            // FindConnectionPoint throws if the container does not offer this interface, so
+            // Init can fail before the sink list exists.
+            m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
             // The list is recreated here because removing the last sink sets it to null.
             m_aEventSinkHelpers = new ArrayList();
         }
@@ -56,12 +54,10 @@ namespace Microsoft.VirtualServer.Interop
                 // Each handler gets its own sink and its own Advise call, so one event raised by
                 // the host calls every sink once.
                 IVMVirtualMachineEvents_SinkHelper eventSink = new IVMVirtualMachineEvents_SinkHelper();
-                int cookie;
                 // Advise runs before the sink is stored; if it throws, nothing is added to the
                 // list.
-                m_ConnectionPoint.Advise(eventSink, out cookie);
                 // The cookie must be kept because Unadvise needs it to detach exactly this sink.
-                eventSink.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(eventSink, out eventSink.m_dwCookie);
                 eventSink.m_OnConfigurationChangedDelegate = h;
                 m_aEventSinkHelpers.Add(eventSink);
             }
@@ -117,9 +113,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 if (m_ConnectionPoint == null) Init();
                 IVMVirtualMachineEvents_SinkHelper eventSink = new IVMVirtualMachineEvents_SinkHelper();
-                int cookie;
-                m_ConnectionPoint.Advise(eventSink, out cookie);
-                eventSink.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(eventSink, out eventSink.m_dwCookie);
                 eventSink.m_OnHeartbeatStoppedDelegate = h;
                 m_aEventSinkHelpers.Add(eventSink);
             }
@@ -167,9 +161,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 if (m_ConnectionPoint == null) Init();
                 IVMVirtualMachineEvents_SinkHelper eventSink = new IVMVirtualMachineEvents_SinkHelper();
-                int cookie;
-                m_ConnectionPoint.Advise(eventSink, out cookie);
-                eventSink.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(eventSink, out eventSink.m_dwCookie);
                 eventSink.m_OnTripleFaultDelegate = h;
                 m_aEventSinkHelpers.Add(eventSink);
             }
@@ -217,9 +209,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 if (m_ConnectionPoint == null) Init();
                 IVMVirtualMachineEvents_SinkHelper eventSink = new IVMVirtualMachineEvents_SinkHelper();
-                int cookie;
-                m_ConnectionPoint.Advise(eventSink, out cookie);
-                eventSink.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(eventSink, out eventSink.m_dwCookie);
                 eventSink.m_OnResetDelegate = h;
                 m_aEventSinkHelpers.Add(eventSink);
             }
@@ -269,9 +259,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 if (m_ConnectionPoint == null) Init();
                 IVMVirtualMachineEvents_SinkHelper eventSink = new IVMVirtualMachineEvents_SinkHelper();
-                int cookie;
-                m_ConnectionPoint.Advise(eventSink, out cookie);
-                eventSink.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(eventSink, out eventSink.m_dwCookie);
                 eventSink.m_OnRequestShutdownDelegate = h;
                 m_aEventSinkHelpers.Add(eventSink);
             }
@@ -319,9 +307,7 @@ namespace Microsoft.VirtualServer.Interop
             {
                 if (m_ConnectionPoint == null) Init();
                 IVMVirtualMachineEvents_SinkHelper eventSink = new IVMVirtualMachineEvents_SinkHelper();
-                int cookie;
-                m_ConnectionPoint.Advise(eventSink, out cookie);
-                eventSink.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(eventSink, out eventSink.m_dwCookie);
                 eventSink.m_OnStateChangeDelegate = h;
                 m_aEventSinkHelpers.Add(eventSink);
             }

@@ -9,10 +9,10 @@ namespace Microsoft.VirtualServer.Interop
     public class VMVirtualNetworkClass : IVMVirtualNetwork, VMVirtualNetwork
     {
         /// <summary>
-        /// TypeLibFunc flag 0x41 marks this member as hidden and restricted in the type library.
+        /// The TypeLibFunc flags mark this member as hidden and restricted in the type library.
         /// The ID comes back as a VARIANT through an out parameter rather than as a return value.
         /// </summary>
-        [TypeLibFunc((short) 0x41), MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020000)]
+        [TypeLibFunc(TypeLibFuncFlags.FHidden | TypeLibFuncFlags.FRestricted), MethodImpl(MethodImplOptions.InternalCall), DispId(0x60020000)]
         public virtual extern void _ID([Out, MarshalAs(UnmanagedType.Struct)] out object virtualNetworkID);
     }
 }
