@@ -11,18 +11,16 @@ namespace Win32.API
 		/// <summary>
 		/// Writes a message string to the operating system's debug trace mechanism
 		/// </summary>
-		/// <param name="msg1">	message text string</param>
-		public override void Log(string msg1){
-			IntPtr ip1 = Marshal.StringToHGlobalUni(msg1);
+		/// <param name="message">	message text string</param>
+		public override void Log(string message){
+			IntPtr buffer = Marshal.StringToHGlobalUni(message);
 			unsafe{
 				// StringToHGlobalUni allocates a null-terminated UTF-16 copy on every platform, so the
 				// pointer can go to the pointer overload without a length.
-				ushort* pUTF16_1 = (ushort*)ip1.ToPointer();
-				this.Log(pUTF16_1);
-				IntPtr ip1_1 = new IntPtr( pUTF16_1 );
+				this.Log((ushort*)buffer.ToPointer());
 				// The buffer is unmanaged and must be freed here after the pointer overload
 				// returns; that overload must not keep the pointer.
-				Marshal.FreeHGlobal(ip1_1);
+				Marshal.FreeHGlobal(buffer);
 			}
 		}
 	}
@@ -34,34 +32,34 @@ namespace Win32.API
 		/// <summary>
 		/// Do nothing
 		/// </summary>
-		/// <param name="msg1">	message text string</param>
-		public override void Log(string msg1){
+		/// <param name="message">	message text string</param>
+		public override void Log(string message){
 			return;
 		}
 
 		/// <summary>
 		/// Do nothing
 		/// </summary>
-		/// <param name="msg1">	message text string</param>
-		/// <param name="msg2">	length of message text</param>
-		public unsafe override void Log(ushort* msg1, uint msg2){
+		/// <param name="message">	message text string</param>
+		/// <param name="length">	length of message text</param>
+		public unsafe override void Log(ushort* message, uint length){
 			return;
 		}
 
 		/// <summary>
 		/// Do nothing
 		/// </summary>
-		/// <param name="msg1">format string for wsprintf family of functions</param>
-		/// <param name="msg2">	message text string</param>
-		public unsafe override void Log(ushort* msg1, ushort* msg2){
+		/// <param name="format">format string for wsprintf family of functions</param>
+		/// <param name="message">	message text string</param>
+		public unsafe override void Log(ushort* format, ushort* message){
 			return;
 		}
 
 		/// <summary>
 		/// Do nothing
 		/// </summary>
-		/// <param name="msg1">	message text string</param>
-		public unsafe override void Log(ushort* msg1){
+		/// <param name="message">	message text string</param>
+		public unsafe override void Log(ushort* message){
 			return;
 		}
 	}
@@ -80,16 +78,14 @@ namespace Win32.API
 		/// <summary>
 		/// Write a message string to a text file
 		/// </summary>
-		/// <param name="msg1">message text string</param>
-		public override void Log(string msg1){
-			IntPtr ip1 = Marshal.StringToHGlobalUni(msg1);
+		/// <param name="message">message text string</param>
+		public override void Log(string message){
+			IntPtr buffer = Marshal.StringToHGlobalUni(message);
 			unsafe{
-				ushort* pUTF16_1 = (ushort*)ip1.ToPointer();
 				// The text is marshalled to a null-terminated UTF-16 buffer, which must stay alive
 				// until the pointer overload returns and is freed just after.
-				this.Log(pUTF16_1);
-				IntPtr ip1_1 = new IntPtr( pUTF16_1 );
-				Marshal.FreeHGlobal(ip1_1);
+				this.Log((ushort*)buffer.ToPointer());
+				Marshal.FreeHGlobal(buffer);
 			}
 		}
 	}
@@ -144,8 +140,8 @@ namespace Win32.API
 		
 
 		/// <summary>
-		/// These numbers are passed to DoTheJob as the balloon type; keep them in step with what
-		/// DoTheJob expects.
+		/// These numbers are passed to ShellNotifyIcon as the balloon type; keep them in step with
+		/// what ShellNotifyIcon expects.
 		/// </summary>
 		public class BalloonType
 		{
@@ -181,7 +177,7 @@ namespace Win32.API
 		unsafe
 		public void Show(){
 			// Action 0 is used for showing, 1 for updating the icon and 2 for hiding.
-			this.DoTheJob(false,0,this.hWnd,this.icon);
+			this.ShellNotifyIcon(false,0,this.hWnd,this.icon);
 			// The flag is set after the call, so a failing call leaves Visible false.
 			this.visible = true;
 		}
@@ -189,7 +185,7 @@ namespace Win32.API
 		public void Hide(){
 			// The flag is cleared before the call, so Visible reads false even if hiding fails.
 			this.visible = false;
-			this.DoTheJob(false,2,this.hWnd,this.icon);
+			this.ShellNotifyIcon(false,2,this.hWnd,this.icon);
 		}
 		public void Pop(){
 			// Uses the stored Type and Timeout; set them before calling Pop.
@@ -247,11 +243,10 @@ namespace Win32.API
 				 if(oIcon!=null){
 					// The handle belongs to the Icon object; oIcon holds a reference so the handle
 					// stays valid while it is used.
-					IntPtr ip = oIcon.Handle;
-		            icon = (HICON__*)ip.ToPointer();
+		            icon = (HICON__*)oIcon.Handle.ToPointer();
 				 }
          // When hidden, the new icon is only stored and is used by the next Show.
-         if(visible)DoTheJob(false,1,this.hWnd,icon);
+         if(visible)ShellNotifyIcon(false,1,this.hWnd,icon);
 			}
 		}
 		public System.Windows.Forms.ContextMenu ContextMenu{
@@ -282,54 +277,54 @@ namespace Win32.API
 			}
 		}
 		unsafe
-		private void DoTheJob([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool pop,int action,HWND__* hWnd,HICON__* ni){
+		private void ShellNotifyIcon([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool pop,int action,HWND__* hWnd,HICON__* hIcon){
 			// The stored type and timeout are used for every call made through this overload.
-			this.DoTheJob(pop,action,hWnd,ni,this.type,this.timeout);
+			this.ShellNotifyIcon(pop,action,hWnd,hIcon,this.type,this.timeout);
 		}
 		/// <summary>
 		/// Synchronized locks the instance while handlers run, so a handler that waits on another
 		/// thread touching this object can deadlock.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_TrayRightDblClick(System.Object i1,System.EventArgs i2){
+		protected void raise_TrayRightDblClick(System.Object sender,System.EventArgs e){
 			if(TrayRightDblClick != null){
-					TrayRightDblClick(i1,i2);
+					TrayRightDblClick(sender,e);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_TrayLeftDblClick(System.Object i1,System.EventArgs i2){
+		protected void raise_TrayLeftDblClick(System.Object sender,System.EventArgs e){
 			if(TrayLeftDblClick != null){
-					TrayLeftDblClick(i1,i2);
+					TrayLeftDblClick(sender,e);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_TrayRightClick(System.Object i1,System.EventArgs i2){
+		protected void raise_TrayRightClick(System.Object sender,System.EventArgs e){
 			if(TrayRightClick != null){
-					TrayRightClick(i1,i2);
+					TrayRightClick(sender,e);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_TrayLeftClick(System.Object i1,System.EventArgs i2){
+		protected void raise_TrayLeftClick(System.Object sender,System.EventArgs e){
 			if(TrayLeftClick != null){
-					TrayLeftClick(i1,i2);
+					TrayLeftClick(sender,e);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_BalloonClose(System.Object i1,System.EventArgs i2){
+		protected void raise_BalloonClose(System.Object sender,System.EventArgs e){
 			if(BalloonClose != null){
-					BalloonClose(i1,i2);
+					BalloonClose(sender,e);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_BalloonClick(System.Object i1,System.EventArgs i2){
+		protected void raise_BalloonClick(System.Object sender,System.EventArgs e){
 			if(BalloonClick != null){
-					BalloonClick(i1,i2);
+					BalloonClick(sender,e);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		protected void raise_BalloonPop(System.Object i1,System.EventArgs i2){
+		protected void raise_BalloonPop(System.Object sender,System.EventArgs e){
 			if(BalloonPop != null){
-					BalloonPop(i1,i2);
+					BalloonPop(sender,e);
 			}
 		}
 	}
@@ -458,11 +453,10 @@ namespace Win32.API
 		}
 
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-		private bool GetLockData(ref bool @ref){
-			uint num = this.LoadLockData();
-			if (num == 0)
+		private bool GetLockData(ref bool flag){
+			if (this.LoadLockData() == 0)
 			{
-				return @ref;
+				return flag;
 			}
 			return false;
 		}

@@ -11,28 +11,28 @@ namespace Win32.API
 		/// <summary>
 		/// Writes a message string
 		/// </summary>
-		/// <param name="msg1">	message text string</param>
-		public abstract void Log(string msg1);
+		/// <param name="message">	message text string</param>
+		public abstract void Log(string message);
 
 		/// <summary>
 		/// Writes the first characters of a message text
 		/// </summary>
-		/// <param name="msg1">	message text string</param>
-		/// <param name="msg2">	length of message text</param>
-		public unsafe abstract void Log(ushort* msg1, uint msg2);
+		/// <param name="message">	message text string</param>
+		/// <param name="length">	length of message text</param>
+		public unsafe abstract void Log(ushort* message, uint length);
 
 		/// <summary>
 		/// Writes a message text formatted by wsprintf
 		/// </summary>
-		/// <param name="msg1">format string for wsprintf family of functions</param>
-		/// <param name="msg2">	message text string</param>
-		public unsafe abstract void Log(ushort* msg1, ushort* msg2);
+		/// <param name="format">format string for wsprintf family of functions</param>
+		/// <param name="message">	message text string</param>
+		public unsafe abstract void Log(ushort* format, ushort* message);
 
 		/// <summary>
 		/// Writes a null-terminated message text
 		/// </summary>
-		/// <param name="msg1">	message text string</param>
-		public unsafe abstract void Log(ushort* msg1);
+		/// <param name="message">	message text string</param>
+		public unsafe abstract void Log(ushort* message);
 
 		/// <summary>
 		/// wsprintf writes at most this many characters, the terminating null included.
@@ -44,22 +44,22 @@ namespace Win32.API
   // TraceDBG: the pointer forms
   // ------------------------------------------------
 	public partial class TraceDBG{
-		public unsafe override void Log(ushort* msg1){
-			NativeMethods.OutputDebugStringW(msg1);
+		public unsafe override void Log(ushort* message){
+			NativeMethods.OutputDebugStringW(message);
 		}
 
-		public unsafe override void Log(ushort* msg1, uint msg2){
-			IntPtr ip = Marshal.AllocHGlobal((int)(msg2 + 1) * sizeof(ushort));
+		public unsafe override void Log(ushort* message, uint length){
+			IntPtr ip = Marshal.AllocHGlobal((int)(length + 1) * sizeof(ushort));
 			ushort* text = (ushort*)ip.ToPointer();
-			for(uint i = 0; i < msg2; i++) text[i] = msg1[i];
-			text[msg2] = 0;
+			for(uint i = 0; i < length; i++) text[i] = message[i];
+			text[length] = 0;
 			NativeMethods.OutputDebugStringW(text);
 			Marshal.FreeHGlobal(ip);
 		}
 
-		public unsafe override void Log(ushort* msg1, ushort* msg2){
+		public unsafe override void Log(ushort* format, ushort* message){
 			ushort* text = stackalloc ushort[FormatBufferLength];
-			NativeMethods.wsprintfW(text, msg1, msg2);
+			NativeMethods.wsprintfW(text, format, message);
 			NativeMethods.OutputDebugStringW(text);
 		}
 	}
@@ -89,27 +89,27 @@ namespace Win32.API
 			}
 		}
 
-		public unsafe override void Log(ushort* msg1){
+		public unsafe override void Log(ushort* message){
 			uint length = 0;
-			while(msg1[length] != 0) length++;
-			this.Log(msg1, length);
+			while(message[length] != 0) length++;
+			this.Log(message, length);
 		}
 
 		/// <summary>
 		/// Writes the UTF-16 text and a line end
 		/// </summary>
-		public unsafe override void Log(ushort* msg1, uint msg2){
+		public unsafe override void Log(ushort* message, uint length){
 			uint written;
 			ushort* lineEnd = stackalloc ushort[2];
 			lineEnd[0] = '\r';
 			lineEnd[1] = '\n';
-			NativeMethods.WriteFile(hLogFile, msg1, msg2 * sizeof(ushort), &written, null);
+			NativeMethods.WriteFile(hLogFile, message, length * sizeof(ushort), &written, null);
 			NativeMethods.WriteFile(hLogFile, lineEnd, 2 * sizeof(ushort), &written, null);
 		}
 
-		public unsafe override void Log(ushort* msg1, ushort* msg2){
+		public unsafe override void Log(ushort* format, ushort* message){
 			ushort* text = stackalloc ushort[FormatBufferLength];
-			NativeMethods.wsprintfW(text, msg1, msg2);
+			NativeMethods.wsprintfW(text, format, message);
 			this.Log(text);
 		}
 	}

@@ -42,20 +42,20 @@ namespace Win32.API
 		/// <param name="timeout">	time in milliseconds the balloon stays</param>
 		unsafe
 		public void Pop(int type, int timeout){
-			this.DoTheJob(true, 1, this.hWnd, this.icon, type, timeout);
+			this.ShellNotifyIcon(true, 1, this.hWnd, this.icon, type, timeout);
 		}
 
 		/// <summary>
 		/// One Shell_NotifyIconW call: action 0 adds the icon, 1 modifies it and 2 deletes it
 		/// </summary>
 		unsafe
-		private void DoTheJob([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool pop, int action, HWND__* hWnd, HICON__* ni, int type, int timeout){
+		private void ShellNotifyIcon([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool pop, int action, HWND__* hWnd, HICON__* hIcon, int type, int timeout){
 			NOTIFYICONDATAW data = new NOTIFYICONDATAW();
 			data.cbSize = (uint)sizeof(NOTIFYICONDATAW);
 			data.hWnd = hWnd;
 			data.uFlags = NIF_MESSAGE | NIF_ICON | NIF_TIP;
 			data.uCallbackMessage = (uint)this.msg;
-			data.hIcon = ni;
+			data.hIcon = hIcon;
 			Copy(this.tip, data.szTip, 128);
 			if(pop){
 				data.uFlags |= NIF_INFO;
